@@ -1,0 +1,7 @@
+namespace HostPreview.AppServices.Log
+{
+    public interface ILoggerService
+    {
+        void Info(string message);
+    }
+}
