@@ -79,13 +79,12 @@ namespace HostPreview.Rendering.Manager
 
         private BitmapSource GetPage(List<string> paths, int page)
         {
-            if (paths.Count < 1)
+            if (page < 0 || page >= paths.Count)
             {
                 return null;
             }
             m_totalPages = m_totalPages != -1 ? m_totalPages : paths.Count;
-            // Each file holds one page, so frame 0 is always read. The index is not range-checked
-            // against the list.
+            // Each file holds one page, so frame 0 is always read.
             return GetPage(paths[page], 0);
         }
     }
