@@ -66,15 +66,18 @@ namespace HostPreview.Rendering.RenderMasks
 
         /// <summary>
         /// Strips everything before the first line containing "MIME" into a temp file and passes
-        /// that file to the analyzer. If there is no such line, no temp file is written.
+        /// that file to the analyzer. If there is no such line, no temp file is written, and the
+        /// one from an earlier job on this instance is deleted first.
         /// </summary>
         public void RenderProcess(string fileName)
         {
             m_thumbnailsPaths.Clear();
             StreamReader file = null;
+            StreamWriter writer = null;
             try
             {
                 string tempFile = Path.Combine(m_tempFolder, m_tempFileName);
+                File.Delete(tempFile);
 
                 // Code page 1252 is a one-byte encoding, so each byte maps to one char and is
                 // written back unchanged.
@@ -89,7 +92,7 @@ namespace HostPreview.Rendering.RenderMasks
                         // The part of the marker line before "MIME" is dropped, and ReadLine
                         // removed the line break, so one is added back here.
                         line = line.Substring(mimeIndex) + Environment.NewLine;
-                        StreamWriter writer = new StreamWriter(tempFile, false, Encoding.GetEncoding(1252));
+                        writer = new StreamWriter(tempFile, false, Encoding.GetEncoding(1252));
                         writer.Write(line);
                         writer.Write(file.ReadToEnd());
                         writer.Flush();
@@ -123,6 +126,8 @@ namespace HostPreview.Rendering.RenderMasks
                 // Subscribers are told about the failure before the exception is rethrown, so they
                 // must not assume no event fired.
                 RenderizationCompleted?.Invoke(args, null);
+                file?.Dispose();
+                writer?.Dispose();
                 throw new ArgumentException($"PDFRender exception: {ex.Message}", ex);
             }
         }
