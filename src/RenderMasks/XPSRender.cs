@@ -58,9 +58,10 @@ namespace HostPreview.Rendering.RenderMasks
         private void Render(string fileName)
         {
             string pdfFile = string.Empty;
+            XpsDocument xpsConvertedFile = null;
             try
             {
-                XpsDocument xpsConvertedFile = new XpsDocument(fileName, FileAccess.Read);
+                xpsConvertedFile = new XpsDocument(fileName, FileAccess.Read);
                 FixedDocumentSequence fixedDocuments = xpsConvertedFile.GetFixedDocumentSequence();
 
                 TiffBitmapEncoder tiffBitmapEncoder = new TiffBitmapEncoder();
@@ -88,6 +89,10 @@ namespace HostPreview.Rendering.RenderMasks
             catch (Exception ex)
             {
                 throw new ArgumentException("Generic exception", ex);
+            }
+            finally
+            {
+                xpsConvertedFile?.Close();
             }
             // Reached only after a successful save; every failure throws instead of raising the
             // event.
