@@ -14,8 +14,7 @@ namespace HostPreview.Rendering.Manager
     public class BaseThumbnailManager : IThumbnailManager
     {
         /// <summary>
-        /// -1 means unknown until the first GetPage call. The count is then cached and never
-        /// refreshed after SetData.
+        /// -1 means unknown until the first GetPage call after SetData. The count is then cached.
         /// </summary>
         private int m_totalPages = -1;
         private TypesOfThumbnailManager m_types;
@@ -45,6 +44,7 @@ namespace HostPreview.Rendering.Manager
         {
             m_types = types;
             m_data = data;
+            m_totalPages = -1;
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace HostPreview.Rendering.Manager
             {
                 return null;
             }
-            var bitmap = new TiffBitmapDecoder(new Uri(img), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.None);
+            var bitmap = new TiffBitmapDecoder(new Uri(img), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
             m_totalPages = m_totalPages != -1 ? m_totalPages : bitmap.Frames.Count;
             if (page < bitmap.Frames.Count && page >= 0)
             {
