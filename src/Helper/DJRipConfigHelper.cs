@@ -25,7 +25,7 @@ namespace HostPreview.Rendering.Helper
 			string guid = ((GuidAttribute)Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(GuidAttribute), true)[0]).Value;
             int percent = 1;
 
-			var domain = new AppDomainSetup();
+			var domain = AppDomain.CurrentDomain.SetupInformation;
 			DesignJetCoreManager.Init(domain.ApplicationName, Assembly.GetExecutingAssembly().GetName().Version.ToString(), ".", dataPath, tempPath, null, null, guid, percent);
             AnalysisManager.InitAnalysisManager();
         }
