@@ -57,7 +57,7 @@ namespace HostPreview.Rendering.RenderMasks
 
         private void Render(string fileName)
         {
-            string pdfFile = string.Empty;
+            string tiffFile = string.Empty;
             XpsDocument xpsConvertedFile = null;
             try
             {
@@ -66,7 +66,7 @@ namespace HostPreview.Rendering.RenderMasks
 
                 TiffBitmapEncoder tiffBitmapEncoder = new TiffBitmapEncoder();
                 // The file name is fixed, so each render overwrites the one before it.
-                string fileNameWithoutExtension = $"job00001.{m_formatFile}";
+                string tiffFileName = $"job00001.{m_formatFile}";
                 for (int i = 0; i < fixedDocuments.DocumentPaginator.PageCount; i++)
                 {
                     DocumentPage documentPage = fixedDocuments.DocumentPaginator.GetPage(i);
@@ -79,9 +79,9 @@ namespace HostPreview.Rendering.RenderMasks
                     bitmap.Render(documentPage.Visual);
                     tiffBitmapEncoder.Frames.Add(BitmapFrame.Create(bitmap));
                 }
-                pdfFile = m_copiesPath + fileNameWithoutExtension;
+                tiffFile = m_copiesPath + tiffFileName;
 
-                using (FileStream fileStream = new FileStream(pdfFile, FileMode.Create))
+                using (FileStream fileStream = new FileStream(tiffFile, FileMode.Create))
                 {
                     tiffBitmapEncoder.Save(fileStream);
                 }
@@ -97,7 +97,7 @@ namespace HostPreview.Rendering.RenderMasks
             // Reached only after a successful save; every failure throws instead of raising the
             // event.
             var thumbnailManager = new BaseThumbnailManager();
-            thumbnailManager.SetData(pdfFile, TypesOfThumbnailManager.TIFFMultiPage);
+            thumbnailManager.SetData(tiffFile, TypesOfThumbnailManager.TIFFMultiPage);
             var args = new RenderizationEventArgs
             {
                 IsCompleted = true
