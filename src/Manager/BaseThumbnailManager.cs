@@ -57,18 +57,18 @@ namespace HostPreview.Rendering.Manager
             {
                 return null;
             }
-            var bitmap = new TiffBitmapDecoder(new Uri(img), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
-            m_totalPages = m_totalPages != -1 ? m_totalPages : bitmap.Frames.Count;
-            if (page < bitmap.Frames.Count && page >= 0)
+            var decoder = new TiffBitmapDecoder(new Uri(img), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
+            m_totalPages = m_totalPages != -1 ? m_totalPages : decoder.Frames.Count;
+            if (page < decoder.Frames.Count && page >= 0)
             {
                 BitmapSource frame;
                 if (m_types == TypesOfThumbnailManager.TIFFMultiPage)
                 {
-                    frame = new TransformedBitmap(bitmap.Frames[page], new ScaleTransform(0.5, 0.5));
+                    frame = new TransformedBitmap(decoder.Frames[page], new ScaleTransform(0.5, 0.5));
                 }
                 else
                 {
-                    frame = bitmap.Frames[page];
+                    frame = decoder.Frames[page];
                 }
                 // Freezing lets the bitmap be used from a thread other than the one that made it.
                 frame.Freeze();
