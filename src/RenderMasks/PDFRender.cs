@@ -34,7 +34,7 @@ namespace HostPreview.Rendering.RenderMasks
         /// </summary>
         readonly float conversionMicronsToPixels = 3.7795275E-3f;
 
-        IDjRipAnalyzerManager m_djRipAnalizerManager;
+        IDjRipAnalyzerManager m_djRipAnalyzerManager;
         IDjRipThumbnailManager m_djRipThumbnailManager;
         List<string> m_thumbnailsPaths;
 
@@ -42,7 +42,7 @@ namespace HostPreview.Rendering.RenderMasks
 
         public PDFRender()
         {
-            m_djRipAnalizerManager = new DjRipAnalyzerManager();
+            m_djRipAnalyzerManager = new DjRipAnalyzerManager();
             m_djRipThumbnailManager = new DjRipThumbnailManager();
             m_thumbnailsPaths = new List<string>();
 
@@ -115,7 +115,7 @@ namespace HostPreview.Rendering.RenderMasks
 
                 // Results come back through the callbacks. Completion is raised from
                 // ThumbnailCreationCompleteCallback, not when this call returns.
-                m_djRipAnalizerManager.AnallyzeDoc(tempFile, callbacks);
+                m_djRipAnalyzerManager.AnallyzeDoc(tempFile, callbacks);
             }
             catch (Exception ex)
             {
