@@ -18,7 +18,7 @@ namespace HostPreview.Rendering.Helper
 		DJRipConfigHelper()
 		{
 			// Settings folder in %USERPROFILE%\AppData\Roaming.
-			var dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
+			var dataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             var tempPath = Path.GetTempPath();
 
