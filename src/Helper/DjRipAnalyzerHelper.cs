@@ -17,7 +17,7 @@ namespace HostPreview.Rendering.Helper
         {
 			get
             {
-                var conf = DJRipConfigHelper.Instance;
+                _ = DJRipConfigHelper.Instance;
                 m_analyzer = m_analyzer ?? new Analyzer();
                 return m_analyzer;
             }
